@@ -20,8 +20,8 @@ namespace Tests
         public SamplesExplorerCommandTests()
         {
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Path.GetTempPath(), "SamplesExplorerCommandTests"));
-            Environment.SetEnvironmentVariable("ProgramFiles", Path.Combine(root, "x86"));
-            Environment.SetEnvironmentVariable("ProgramFiles(x86)", Path.Combine(root, "x64"));
+            Environment.SetEnvironmentVariable("ProgramFiles", Path.Combine(root, "Program Files"));
+            Environment.SetEnvironmentVariable("ProgramFiles(x86)", Path.Combine(root, "Program Files (x86)"));
         }
 
         public void Dispose()
@@ -52,7 +52,7 @@ namespace Tests
             SetCpu("Intel64 Family 6 Model 85 Stepping 7");
             Assert.False(Program.QueriedCommand().Enabled);
 
-            var started = Install("x64");
+            var started = Install("Program Files (x86)");
             var command = Program.QueriedCommand();
             Assert.True(command.Enabled);
             command.Invoke();
@@ -65,9 +65,9 @@ namespace Tests
         public void OnAnX86CpuProgramFilesIsTheFolderUsed()
         {
             SetCpu("x86 Family 6 Model 23 Stepping 10");
-            Install("x64");
+            Install("Program Files (x86)");
             Assert.False(Program.QueriedCommand().Enabled);
-            Install("x86");
+            Install("Program Files");
             Assert.True(Program.QueriedCommand().Enabled);
         }
     }
