@@ -6,12 +6,12 @@ namespace C1Wizard
 
     public abstract class C1ProjectTemplateWizard : IWizard
     {
-        DTE dTE;
+        DTE dte;
         public abstract void BeforeOpeningFile(ProjectItem projectItem);
 
         public abstract void ProjectItemFinishedGenerating(ProjectItem projectItem);
 
-        public abstract void RunFinished(DTE dTE);
+        public abstract void RunFinished(DTE dte);
 
         public void ProjectFinishedGenerating(Project project)
         {
@@ -21,12 +21,12 @@ namespace C1Wizard
 
         public void RunFinished()
         {
-            this.RunFinished(dTE);
+            this.RunFinished(dte);
         }
 
         public void RunStarted(object automationObject, Dictionary<string, string> replacementsDictionary, WizardRunKind runKind, object[] customParams)
         {
-            dTE = (DTE)automationObject;
+            dte = (DTE)automationObject;
             this.RunBeforeWizardDialogCreate(replacementsDictionary);
             this.ApplyToProjectTemplate(replacementsDictionary);
         }

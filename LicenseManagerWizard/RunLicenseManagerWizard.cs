@@ -30,13 +30,13 @@ namespace C1Wizard
         {
         }
 
-        public override void RunFinished(DTE dTE)
+        public override void RunFinished(DTE dte)
         {
-            if (dTE != null)
+            if (dte != null)
             {
                 try
                 {
-                    dTE.ExecuteCommand(@"Tools.GrapeCityLicenseManager");
+                    dte.ExecuteCommand(@"Tools.GrapeCityLicenseManager");
                 }
                 catch(Exception)
                 {
